@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace PassportPhotoPluginInstallation
+{
+    public partial class App : Application
+    {
+    }
+}
