@@ -682,7 +682,7 @@ namespace PassportPhotoPluginInstallation
 
             foreach (string psVersion in PsVersionsName_x64_32)
             {
-                listBoxPsVersions.Items.Add(psVersion ?? "");
+                listBoxPsVersions.Items.Add(psVersion + " (32 Bit)");
             }
 
 
