@@ -1051,6 +1051,9 @@ namespace PassportPhotoPluginInstallation
                 // Unlike install, uninstall never enables the button again here.
                 buttonInstall.IsEnabled = false;
 
+                if (!UninstallApp())
+                    pluginState = InstallUninstallState.UninstallNOK;
+
                 //UNINSTALL PLUGIN for Lightroom
                 ////////////////
 
