@@ -380,7 +380,10 @@ namespace PassportPhotoPluginInstallation
             }
 
             // Add event handler that will process the clicking. Only
-            // hyperlinks will raise RequestNavigate event!
+            // hyperlinks will raise RequestNavigate event! The one added by an earlier call is
+            // removed first, so a link opens once however often the language changed.
+            richTextBoxEULA.RemoveHandler(Hyperlink.RequestNavigateEvent,
+                new RequestNavigateEventHandler(HandleRequestNavigate));
             richTextBoxEULA.AddHandler(Hyperlink.RequestNavigateEvent,
                 new RequestNavigateEventHandler(HandleRequestNavigate));
 
