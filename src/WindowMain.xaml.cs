@@ -865,11 +865,11 @@ namespace PassportPhotoPluginInstallation
 
            
 
-            // A failure while writing leaves installWorked at whatever the directories before it
-            // produced.
-            try
+            // A failure while writing into one directory skips only that directory, so the
+            // directories after it still get their template.
+            foreach (string pathDirs in directoryPathLightroomExternalEditorPresets)
             {
-                foreach (string pathDirs in directoryPathLightroomExternalEditorPresets)
+                try
                 {
                     string path = pathDirs + "PassportPhotoPlugin.lrtemplate";
 
@@ -881,10 +881,10 @@ namespace PassportPhotoPluginInstallation
                     if (File.Exists(path))
                         installWorked = true;
                 }
+                catch
+                {
 
-            }
-            catch
-            {
+                }
 
             }
 
