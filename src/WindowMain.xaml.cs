@@ -83,8 +83,8 @@ namespace PassportPhotoPluginInstallation
 
                 // Every loaded profile under HKEY_USERS that has a Shell Folders AppData value
                 // adds one Lightroom preset directory. Keys without that value are skipped.
-                string str2 = "HKEY_USERS\\<SID>\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders".Replace("<SID>", sidName);
-                string value = Registry.GetValue(str2, "AppData", null) as string;
+                string shellFoldersKey = "HKEY_USERS\\<SID>\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders".Replace("<SID>", sidName);
+                string value = Registry.GetValue(shellFoldersKey, "AppData", null) as string;
 
                 if (value != null)
                 {
@@ -120,9 +120,9 @@ namespace PassportPhotoPluginInstallation
             SelectQuery query = new SelectQuery("Win32_UserAccount");
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
 
-            foreach (ManagementObject envVar in searcher.Get())
+            foreach (ManagementObject userAccount in searcher.Get())
             {
-                var userName = envVar["Name"].ToString();
+                var userName = userAccount["Name"].ToString();
 
 
                 // If the current user was not matched in HKEY_USERS, there is no template path to
@@ -458,15 +458,15 @@ namespace PassportPhotoPluginInstallation
         private void readAdobeLightroomVersion(string key)
         {
 
-            string str = (string)Registry.GetValue(key, "DefaultIcon", null);
+            string lightroomPath = (string)Registry.GetValue(key, "DefaultIcon", null);
 
-            if(str != null)
+            if(lightroomPath != null)
             {
 
             
-                if (System.IO.File.Exists(str))
+                if (System.IO.File.Exists(lightroomPath))
                 {
-                    FileVersionInfo version_LightroomClassic = System.Diagnostics.FileVersionInfo.GetVersionInfo(str);
+                    FileVersionInfo version_LightroomClassic = System.Diagnostics.FileVersionInfo.GetVersionInfo(lightroomPath);
 
                     string lrVersionName = version_LightroomClassic.ProductVersion;
 
@@ -522,11 +522,11 @@ namespace PassportPhotoPluginInstallation
                 {
 
 
-                    RegistryKey localKey2 = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Adobe\Photoshop");
-                    if (localKey2 != null)
+                    RegistryKey photoshopKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Adobe\Photoshop");
+                    if (photoshopKey != null)
                     {
 
-                        foreach (string subkeyName in localKey2.GetSubKeyNames())
+                        foreach (string subkeyName in photoshopKey.GetSubKeyNames())
                         {
                             PsVersions_x64_64.Add(subkeyName);
                         }
@@ -541,8 +541,8 @@ namespace PassportPhotoPluginInstallation
                             // versions below 60.0 are ignored.
                             if (psVersionFloat >= minPsVersion)
                             {
-                                string str2 = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Adobe\\Photoshop\\" + psVersion;
-                                string value = (string)Registry.GetValue(str2, "ApplicationPath", null);
+                                string psVersionKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Adobe\\Photoshop\\" + psVersion;
+                                string value = (string)Registry.GetValue(psVersionKey, "ApplicationPath", null);
 
                                 if (value != null)
                                 {
@@ -581,10 +581,10 @@ namespace PassportPhotoPluginInstallation
 
                 try
                 {
-                    RegistryKey localKey2 = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Adobe\Photoshop");
-                    if (localKey2 != null)
+                    RegistryKey photoshopKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\Adobe\Photoshop");
+                    if (photoshopKey != null)
                     {
-                        foreach (string subkeyName in localKey2.GetSubKeyNames())
+                        foreach (string subkeyName in photoshopKey.GetSubKeyNames())
                         {
                             PsVersions_x64_32.Add(subkeyName);
                         }
@@ -596,8 +596,8 @@ namespace PassportPhotoPluginInstallation
 
                             if (psVersionFloat >= minPsVersion)
                             {
-                                string str2 = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\Adobe\\Photoshop\\" + psVersion;
-                                string value = (string)Registry.GetValue(str2, "ApplicationPath", null);
+                                string psVersionKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Wow6432Node\\Adobe\\Photoshop\\" + psVersion;
+                                string value = (string)Registry.GetValue(psVersionKey, "ApplicationPath", null);
 
                                 if (value != null)
                                 {
@@ -626,12 +626,12 @@ namespace PassportPhotoPluginInstallation
 
                 try
                 {
-                    RegistryKey localKey2 = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Adobe\Photoshop");
-                    if (localKey2 != null)
+                    RegistryKey photoshopKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Adobe\Photoshop");
+                    if (photoshopKey != null)
                     {
 
 
-                        foreach (string subkeyName in localKey2.GetSubKeyNames())
+                        foreach (string subkeyName in photoshopKey.GetSubKeyNames())
                         {
                             PsVersions_x86.Add(subkeyName);
                         }
@@ -645,8 +645,8 @@ namespace PassportPhotoPluginInstallation
 
                             if (psVersionFloat >= minPsVersion)
                             {
-                                string str2 = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Adobe\\Photoshop\\" + psVersion;
-                                string value = (string)Registry.GetValue(str2, "ApplicationPath", null);
+                                string psVersionKey = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Adobe\\Photoshop\\" + psVersion;
+                                string value = (string)Registry.GetValue(psVersionKey, "ApplicationPath", null);
 
                                 if (value != null)
                                 {
