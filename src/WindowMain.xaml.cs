@@ -69,9 +69,6 @@ namespace PassportPhotoPluginInstallation
 
             //try to find all Users
 
-            String localAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-
-
             string[] sidNames = Registry.Users.GetSubKeyNames();
             bool currentUserFound = false;
             string currentUser = "";
@@ -203,7 +200,7 @@ namespace PassportPhotoPluginInstallation
 
                 FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assem.Location);
 
-                return string.Format("{0}.{1}", fileVersionInfo.ProductMajorPart, fileVersionInfo.ProductMinorPart); ;
+                return string.Format("{0}.{1}", fileVersionInfo.ProductMajorPart, fileVersionInfo.ProductMinorPart);
             }
         }
 
@@ -223,8 +220,7 @@ namespace PassportPhotoPluginInstallation
         {
             try
             {
-                string content = File.ReadAllText(languageFilePath);
-                return content;
+                return File.ReadAllText(languageFilePath);
             }
             catch
             {
