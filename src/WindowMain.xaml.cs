@@ -303,7 +303,7 @@ namespace PassportPhotoPluginInstallation
                     // Dispose this timer to allow the form to be collected by GC:
                     timer.Dispose();
                 }));
-            }, null, 1000, -1);
+            }, null, 1000, Timeout.Infinite);
         }
 
         private void ShowEula()
